@@ -96,7 +96,7 @@ public class TextfieldBehaviour : MonoBehaviour
 		// The unrevealed rest stays in the text, only fully transparent. This keeps the layout
 		// from shifting while typing.
 		string tmpTypewriterText = "<alpha=#FF>" + typewriterText.Substring (0, typewriterPosition) + "<alpha=#00>" + typewriterText.Substring (typewriterPosition, typewriterText.Length - typewriterPosition);
-		if (tmpTypewriterText.Substring (typewriterPosition, 1) != " ") {
+		if (typewriterText.Substring (typewriterPosition - 1, 1) != " ") {
 			float randSound = UnityEngine.Random.value;
 			// Picks one of four click sounds so the typing doesn't sound uniform.
 			if (randSound > .75f) {

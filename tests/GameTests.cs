@@ -79,6 +79,20 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void ATypingClipPlaysOnTheFrameThatRevealsALetterButNotASpace () {
+		for (int frame = 1; frame <= 6 * 20; frame++) {
+			int clips = Clips ().Count;
+			Frame ();
+			if (frame % 6 == 0) {
+				bool space = Visible ().EndsWith (" ");
+				Assert.Equal (space ? clips : clips + 1, Clips ().Count);
+				Assert.True (space || Clips ()[clips].StartsWith ("type"));
+			}
+		}
+		Assert.StartsWith ("Welcome to ", Visible ());
+	}
+
+	[Fact]
 	public void AClickWhileTheTextTypesChangesNothing () {
 		Time.deltaTime = 0.1f;
 		for (int frame = 1; frame <= 32; frame++) {
