@@ -44,6 +44,13 @@ public static class Program {
 		}
 	}
 
+	/// <summary>
+	/// True once the text field shows its whole text: nothing is left behind the transparent tag.
+	/// </summary>
+	public static bool IsFullyTyped (string text) {
+		return text != null && text.EndsWith ("<alpha=#00>");
+	}
+
 	static void Main () {
 		GameObject[] scene = BuildScene ();
 		SpriteRenderer iconRenderer = scene[1].GetComponent<SpriteRenderer> ();
@@ -76,7 +83,7 @@ public static class Program {
 		Task<string> line = Task.Run (Console.ReadLine);
 		Stopwatch clock = Stopwatch.StartNew ();
 		TimeSpan lastFrame = TimeSpan.Zero;
-		for (int frame = 1; line != null || shownText == null || !shownText.EndsWith ("<alpha=#00>"); frame++) {
+		for (int frame = 1; line != null || !IsFullyTyped (shownText); frame++) {
 			TimeSpan wait = TimeSpan.FromSeconds (frame / 60.0) - clock.Elapsed;
 			if (wait > TimeSpan.Zero) {
 				Thread.Sleep (wait);

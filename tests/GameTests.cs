@@ -38,7 +38,7 @@ public class GameTests {
 	}
 
 	bool Typed () {
-		return Text () != null && Text ().EndsWith ("<alpha=#00>");
+		return Program.IsFullyTyped (Text ());
 	}
 
 	string Sprite () {
