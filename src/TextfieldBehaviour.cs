@@ -84,6 +84,7 @@ public class TextfieldBehaviour : MonoBehaviour
 	void updateTypewriter()
 	{
 		typewriterPosition++;
+		string revealedLetter = typewriterText.Substring (typewriterPosition - 1, 1);
 		// A tag is skipped in one step, so a half-typed "<b" never shows. Every "<" needs a
 		// matching ">" later in the text, or Substring runs past the end.
 		if (typewriterPosition < typewriterText.Length - 1 &&typewriterText.Substring (typewriterPosition, 1) == "<") {
@@ -96,14 +97,14 @@ public class TextfieldBehaviour : MonoBehaviour
 		// The unrevealed rest stays in the text, only fully transparent. This keeps the layout
 		// from shifting while typing.
 		string tmpTypewriterText = "<alpha=#FF>" + typewriterText.Substring (0, typewriterPosition) + "<alpha=#00>" + typewriterText.Substring (typewriterPosition, typewriterText.Length - typewriterPosition);
-		if (typewriterText.Substring (typewriterPosition - 1, 1) != " ") {
+		if (revealedLetter != " ") {
 			float randSound = UnityEngine.Random.value;
 			// Picks one of four click sounds so the typing doesn't sound uniform.
 			if (randSound > .75f) {
 				audioSrc.PlayOneShot(typeSound1);
 			} else if (randSound > .5f) {
 				audioSrc.PlayOneShot(typeSound2);
-			} else if (UnityEngine.Random.value > .25f) {
+			} else if (randSound > .25f) {
 				audioSrc.PlayOneShot(typeSound3);
 			} else {
 				audioSrc.PlayOneShot(typeSound4);
@@ -120,6 +121,11 @@ public class TextfieldBehaviour : MonoBehaviour
 		// Position counts characters of typewriterText including tags, so this is true only after
 		// the last character or tag.
 		return typewriterPosition >= typewriterText.Length;
+	}
+
+	void OnDestroy ()
+	{
+		typeTimer.Dispose ();
 	}
 
 	private void onTimer(System.Object source, ElapsedEventArgs e){

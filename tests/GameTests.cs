@@ -84,7 +84,8 @@ public class GameTests {
 			int clips = Clips ().Count;
 			Frame ();
 			if (frame % 6 == 0) {
-				bool space = Visible ().EndsWith (" ");
+				// A step that skips a tag reveals the letter before it too.
+				bool space = Regex.Replace (Visible (), "<[^>]*>", "").EndsWith (" ");
 				Assert.Equal (space ? clips : clips + 1, Clips ().Count);
 				Assert.True (space || Clips ()[clips].StartsWith ("type"));
 			}
