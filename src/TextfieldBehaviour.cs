@@ -45,7 +45,7 @@ public class TextfieldBehaviour : MonoBehaviour
 			typewriterText = "Welcome to <b>Conference Call Contest</b>! Please continue by clicking.";
 		}
 		audioSrc = GetComponent<AudioSource>();
-		typeTimer.Elapsed += new ElapsedEventHandler(onTimer);
+		typeTimer.Elapsed += onTimer;
 		typeTimer.AutoReset = true;
 		typeTimer.Enabled = true;
 	}
