@@ -97,7 +97,7 @@ public class ChallengeGenerator : Object
     }
 
     void CompileText(){
-        int oldRandomVal = categoryId;
+        int oldCategoryId = categoryId;
         do
         {
             // The previous id is rejected, so the same category never comes twice in a row.
@@ -105,7 +105,7 @@ public class ChallengeGenerator : Object
             // needs at least two categories, or it never ends.
             categoryId = Mathf.FloorToInt(Random.value * categories.Length);
         }
-        while (oldRandomVal == categoryId);
+        while (oldCategoryId == categoryId);
         currentCategory = categories[categoryId];
 
         // This local shadows the field. The field is only updated at the end, once the sentence is
